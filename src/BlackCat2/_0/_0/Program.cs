@@ -11,7 +11,7 @@ namespace BlackCat2._0._0
         /// アプリケーションのメイン エントリ ポイントです。
         /// </summary>
         [STAThread]
-        static void Main()
+        static void Main(string[] args)
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
@@ -28,7 +28,7 @@ namespace BlackCat2._0._0
             }
             /* ***** 二重起動確認　終わり ***** */
 
-            Application.Run(new MainForm());
+            Application.Run(new Catalina_Debug_Host.CatalinaDebuggerForm(args));
 
             mt.ReleaseMutex();
         }
