@@ -1837,7 +1837,7 @@ namespace Catalina_Debug_Host
                     OpenFileInEditor(openFileDialog.FileName);
                     FileInUse = openFileDialog.FileName;
                     PutWatchOnFile(FileInUse);
-                    Catalina_Debug_Host.Properties.Settings.Default.lastDbgDirectory = openFileDialog.InitialDirectory;
+                    Catalina_Debug_Host.Properties.Settings.Default.lastDbgDirectory = Path.GetDirectoryName(openFileDialog.FileName);
                     Catalina_Debug_Host.Properties.Settings.Default.Save();
                     ProcessDbgFile();
                 }

@@ -36,7 +36,11 @@ namespace Catalina_Debug_Host.Tests
             Exception error = null;
             ManualResetEventSlim done = new ManualResetEventSlim();
             Work.Add(() => { try { body(); } catch (Exception e) { error = e; } finally { done.Set(); } });
-            Assert.True(done.Wait(TimeSpan.FromMinutes(2)), "the test body did not finish");
+            if (!done.Wait(TimeSpan.FromSeconds(60)))
+            {
+                Assert.True(false, "the test body did not finish; open: " +
+                    string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)));
+            }
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
 
@@ -80,8 +84,9 @@ namespace Catalina_Debug_Host.Tests
                     }
                     else if (OnDialog != null)
                     {
+                        // run outside the tick, so that a message box it brings is answered too
                         handling.Add(f);
-                        try { OnDialog(f); } finally { handling.Remove(f); }
+                        f.BeginInvoke((Action)(() => { try { OnDialog(f); } finally { handling.Remove(f); } }));
                     }
                 }
             };
@@ -195,7 +200,18 @@ namespace Catalina_Debug_Host.Tests
             List<ToolStrip> strips = new List<ToolStrip> { Control<ToolStrip>("toolStrip1"), Control<ToolStrip>("menuStrip1") };
             foreach (string pane in new[] { "editor", "bookmarkEditor", "outputEditor" })
                 strips.Add(Pane(pane).ContextMenuStrip);
-            return strips.SelectMany(s => s.Items.Find(name, true)).First();
+            return strips.SelectMany(s => Items(s.Items)).First(i => i.Name == name);
+        }
+
+        static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                yield return item;
+                ToolStripMenuItem menu = item as ToolStripMenuItem;
+                if (menu == null) continue;
+                foreach (ToolStripItem inner in Items(menu.DropDownItems)) yield return inner;
+            }
         }
 
         public void Click(string name)
