@@ -28,6 +28,7 @@ namespace Catalina_Debug_Host
         {
             VarLoc = loc.Trim();
             labelLocationValue.Text = VarLoc;
+            nudCount.Value = 1;     // a new variable: its first element
         }
 
         public void SetVarType(string type)
