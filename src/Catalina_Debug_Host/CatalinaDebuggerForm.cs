@@ -2669,7 +2669,6 @@ namespace Catalina_Debug_Host
      
 		private void toolBtnFontSizeChange_MouseDown(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left) editor.ZoomLevel += 1;
             if (e.Button == MouseButtons.Right) editor.ZoomLevel -= 1;
 			outputEditor.ZoomLevel = bookmarkEditor.ZoomLevel = editor.ZoomLevel;
         }
