@@ -127,8 +127,8 @@ namespace Catalina_Debug_Host.Tests
                     start.EnvironmentVariables["MONO_HELP_VIEWER"] = viewer;
                     using (Process program = Process.Start(start))
                     {
-                        Session.Sh("xdotool", "search", "--sync", "--onlyvisible", "--name", "BlackCat");
-                        Session.Sh("xdotool", "key", "F1");
+                        string window = Session.Sh("xdotool", "search", "--sync", "--onlyvisible", "--name", "BlackCat").Split('\n')[0];
+                        Session.Sh("xdotool", "key", "--window", window, "F1");
                         Assert.True(Ui.Until(() => File.Exists(called), 10000));
                         program.Kill();
                     }
