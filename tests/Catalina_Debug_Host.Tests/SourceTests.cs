@@ -128,8 +128,13 @@ namespace Catalina_Debug_Host.Tests
                     using (Process program = Process.Start(start))
                     {
                         string window = Session.Sh("xdotool", "search", "--sync", "--onlyvisible", "--name", "BlackCat").Split('\n')[0];
-                        Session.Sh("xdotool", "key", "--window", window, "F1");
-                        Assert.True(Ui.Until(() => File.Exists(called), 10000));
+                        // the window shows before it takes keys: press F1 until the viewer runs
+                        for (int k = 0; k < 20 && !File.Exists(called); k++)
+                        {
+                            Session.Sh("xdotool", "key", "--window", window, "F1");
+                            Ui.Until(() => File.Exists(called), 1000);
+                        }
+                        Assert.True(File.Exists(called));
                         program.Kill();
                     }
                     string path = File.ReadAllText(called).Trim();
