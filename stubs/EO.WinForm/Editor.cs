@@ -290,11 +290,13 @@ namespace EO.WinForm.SyntaxEditor
             g.Clear(BackColor);
             using (Font font = TextFont())
             using (Font numberFont = new Font((LineNumberFont ?? Font).FontFamily, font.Size, (LineNumberFont ?? Font).Style))
+            using (StringFormat format = new StringFormat(StringFormat.GenericTypographic))
             {
+                // pieces of a line are placed where the ones before them end
+                format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
                 TextFormatFlags flags = TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix;
                 int height = font.Height;
-                float charWidth = TextRenderer.MeasureText(g, new string('M', 100), font, Size.Empty, flags).Width / 100f;
-                int numbersWidth = LineNumbersVisible ? (int)(lines.Count.ToString().Length * charWidth) + 8 : 0;
+                int numbersWidth = LineNumbersVisible ? (int)g.MeasureString(lines.Count.ToString(), font, PointF.Empty, format).Width + 8 : 0;
                 int textLeft = MarkerAreaWidth + numbersWidth + 4;
                 int width = ClientSize.Width - scrollBar.Width;
 
@@ -328,11 +330,13 @@ namespace EO.WinForm.SyntaxEditor
                         TextRenderer.DrawText(g, (n + 1).ToString(), numberFont,
                             new Rectangle(MarkerAreaWidth, y, numbersWidth - 4, height), Color.Teal, flags | TextFormatFlags.Right);
 
+                    float x = textLeft;
                     for (int start = 0, end; start < line.Length; start = end)
                     {
                         for (end = start + 1; end < line.Length && colours[end] == colours[start]; end++) ;
-                        TextRenderer.DrawText(g, line.Substring(start, end - start), font,
-                            new Point(textLeft + (int)(start * charWidth), y), colours[start], flags);
+                        string piece = line.Substring(start, end - start);
+                        using (Brush b = new SolidBrush(colours[start])) g.DrawString(piece, font, b, x, y, format);
+                        x += g.MeasureString(piece, font, PointF.Empty, format).Width;
                     }
                 }
             }
