@@ -38,7 +38,7 @@ namespace Catalina_Debug_Host.Tests
             Work.Add(() => { try { body(); } catch (Exception e) { error = e; } finally { done.Set(); } });
             if (!done.Wait(TimeSpan.FromSeconds(60)))
             {
-                Assert.True(false, "the test body did not finish; open: " +
+                Assert.Fail("the test body did not finish; open: " +
                     string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name)));
             }
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();

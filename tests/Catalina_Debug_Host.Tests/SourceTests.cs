@@ -125,16 +125,19 @@ namespace Catalina_Debug_Host.Tests
                     string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Catalina_Debug_Host.exe");
                     ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" -P " + session.Host + " -D " + session.Dbg) { UseShellExecute = false };
                     start.EnvironmentVariables["MONO_HELP_VIEWER"] = viewer;
-                    using (Process program = Process.Start(start))
+                    // the program's own window: the tests' start-ups may leave others of that name
+                    Func<string[]> windows = () => Session.Sh("xdotool", "search", "--onlyvisible", "--name", "BlackCat").Split('\n');
+                    string[] others = windows();
+                    Process program = Process.Start(start);
+                    try
                     {
-                        string window = Session.Sh("xdotool", "search", "--sync", "--onlyvisible", "--name", "BlackCat").Split('\n')[0];
-                        // the window shows before it takes keys: press F1 until the viewer runs
-                        for (int k = 0; k < 20 && !File.Exists(called); k++)
-                        {
-                            Session.Sh("xdotool", "key", "--window", window, "F1");
-                            Ui.Until(() => File.Exists(called), 1000);
-                        }
-                        Assert.True(File.Exists(called));
+                        string window = null;
+                        Assert.True(Ui.Until(() => (window = windows().Except(others).FirstOrDefault()) != null, 20000));
+                        Session.Sh("xdotool", "key", "--window", window, "F1");
+                        Assert.True(Ui.Until(() => File.Exists(called), 10000));
+                    }
+                    finally
+                    {
                         program.Kill();
                     }
                     string path = File.ReadAllText(called).Trim();
