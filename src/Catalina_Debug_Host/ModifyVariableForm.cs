@@ -33,29 +33,11 @@ namespace Catalina_Debug_Host
             MessageBox.Show(msg, "Message from Management", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
-        // a decimal or 0x hex integer, or a float when it has a '.'
-        private static bool ParseValue(string s, out UInt32 value)
-        {
-            value = 0;
-            s = s.Trim();
-            if (s.StartsWith("0x")) return UInt32.TryParse(s.Remove(0, 2), NumberStyles.HexNumber, null, out value);
-            if (s.Contains("."))
-            {
-                float f;
-                if (!float.TryParse(s, out f)) return false;
-                value = BitConverter.ToUInt32(BitConverter.GetBytes(f), 0);
-                return true;
-            }
-            int v;
-            if (!int.TryParse(s, out v)) return false;
-            value = (UInt32)v;
-            return true;
-        }
-
         private void btnWrite_Click(object sender, EventArgs e)
         {
             UInt32 value;
-            if (!ParseValue(tbxValue.Text, out value))
+            // a float when it has a '.'
+            if (!ReadWriteArraysForm.ParseValue(tbxValue.Text, tbxValue.Text.Contains(".") ? "(float)" : "(int)", out value))
             {
                 ShowMessage("Cannot use the value: " + tbxValue.Text);
                 return;

@@ -168,12 +168,19 @@ namespace Catalina_Debug_Host
                 return 0;
             }
 
-            if (reply == "+") status = CommState.ACKed;
-            if (reply == "-") status = CommState.NAKed;
+            if (reply == "+")
+            {
+                status = CommState.ACKed;
+                return 0;
+            }
+            if (reply == "-")
+            {
+                status = CommState.NAKed;
+                return 0;
+            }
 
-            int star = reply.IndexOf('*');
             UInt32 value;
-            if (!reply.StartsWith("=") || star != 9 || reply.Length != 12 ||
+            if (!reply.StartsWith("=") || reply.IndexOf('*') != 9 || reply.Length != 12 ||
                 !UInt32.TryParse(reply.Substring(1, 8), System.Globalization.NumberStyles.HexNumber, null, out value))
             {
                 return 0;

@@ -130,18 +130,19 @@ namespace Catalina_Debug_Host
             return ((Int32)value).ToString() + "  0x" + value.ToString("x");
         }
 
-        private bool ParseValue(string s, out UInt32 value)
+        /// <summary>A value as the type says: a float, a char as 'c', else a decimal or 0x hex integer.</summary>
+        public static bool ParseValue(string s, string type, out UInt32 value)
         {
             value = 0;
             s = s.Trim();
-            if (VarType == "(float)")
+            if (type == "(float)")
             {
                 float f;
                 if (!float.TryParse(s, out f)) return false;
                 value = BitConverter.ToUInt32(BitConverter.GetBytes(f), 0);
                 return true;
             }
-            if (ElementSize() == 1 && s.Length == 3 && s[0] == '\'' && s[2] == '\'')
+            if (type == "(char)" && s.Length == 3 && s[0] == '\'' && s[2] == '\'')
             {
                 value = s[1];
                 return true;
@@ -176,7 +177,7 @@ namespace Catalina_Debug_Host
         private void btnWrite_Click(object sender, EventArgs e)
         {
             UInt32 value;
-            if (!ParseValue(tbxValue.Text, out value))
+            if (!ParseValue(tbxValue.Text, VarType, out value))
             {
                 ShowMessage("Cannot use the value: " + tbxValue.Text);
                 return;
