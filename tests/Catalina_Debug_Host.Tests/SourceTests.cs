@@ -119,7 +119,7 @@ namespace Catalina_Debug_Host.Tests
                 {
                     string called = Path.Combine(session.Dir, "viewer-called");
                     string viewer = Path.Combine(session.Dir, "viewer");
-                    File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > " + called + "\n");
+                    File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > " + called + ".new && mv " + called + ".new " + called + "\n");
                     Session.Sh("chmod", "+x", viewer);
 
                     string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Catalina_Debug_Host.exe");
