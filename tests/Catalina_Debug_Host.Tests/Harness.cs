@@ -174,7 +174,13 @@ namespace Catalina_Debug_Host.Tests
 
         public T Control<T>(string name) where T : Control
         {
-            return (T)Form.Controls.Find(name, true)[0];
+            return In<T>(Form, name);
+        }
+
+        /// <summary>A control of a window by its name.</summary>
+        public static T In<T>(Control window, string name) where T : Control
+        {
+            return (T)window.Controls.Find(name, true)[0];
         }
 
         public Editor Pane(string name)

@@ -9,11 +9,6 @@ namespace Catalina_Debug_Host.Tests
     /// <summary>The serial line, the communications window and opening a .dbg file.</summary>
     public class LineTests
     {
-        static T In<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
         [Fact]
         public void J3_TheCommunicationsWindowPicksPortBaudAndModelAndOpensAndClosesTheLine()
         {
@@ -29,18 +24,18 @@ namespace Catalina_Debug_Host.Tests
                     session.Click("toolBtnPropCommLink");
                     Assert.True(comm.Visible);
 
-                    In<ComboBox>(comm, "cbxPort").Text = session.Host;
-                    In<ComboBox>(comm, "cbxBaud").Text = "57600";
-                    In<ComboBox>(comm, "cbxMemoryModel").SelectedItem = "CMM";
-                    In<Button>(comm, "btnOpen").PerformClick();
-                    Assert.Equal("Open: " + session.Host + " at 57600 baud", In<Label>(comm, "labelStatus").Text);
+                    Session.In<ComboBox>(comm, "cbxPort").Text = session.Host;
+                    Session.In<ComboBox>(comm, "cbxBaud").Text = "57600";
+                    Session.In<ComboBox>(comm, "cbxMemoryModel").SelectedItem = "CMM";
+                    Session.In<Button>(comm, "btnOpen").PerformClick();
+                    Assert.Equal("Open: " + session.Host + " at 57600 baud", Session.In<Label>(comm, "labelStatus").Text);
                     Assert.False(comm.LMMmemoryModelInUse());
                     PropellerComm.CommState status;
                     Assert.True(comm.AtBreakpoint(out status));
 
-                    In<Button>(comm, "btnClose").PerformClick();
+                    Session.In<Button>(comm, "btnClose").PerformClick();
                     Assert.False(comm.PortToPropellerIsOpen());
-                    In<ComboBox>(comm, "cbxMemoryModel").SelectedItem = "LMM";
+                    Session.In<ComboBox>(comm, "cbxMemoryModel").SelectedItem = "LMM";
                 }
             });
         }

@@ -12,7 +12,7 @@ namespace Catalina_Debug_Host.Tests
     {
         /// <summary>
         /// Runs Program.Main with these arguments in an application domain of its own, so that it
-        /// starts and ends as a program does; onTick sees the open windows and may close them.
+        /// starts and ends as a program does; body runs there and leaves its findings in the domain's data.
         /// </summary>
         static AppDomain RunMain(string[] args, CrossAppDomainDelegate body)
         {

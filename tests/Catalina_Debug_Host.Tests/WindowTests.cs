@@ -9,11 +9,6 @@ namespace Catalina_Debug_Host.Tests
     /// <summary>The windows the main window opens.</summary>
     public class WindowTests
     {
-        static T In<T>(Control form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
         static void SelectOutputLine(Session session, string start)
         {
             var output = session.Pane("outputEditor");
@@ -32,22 +27,22 @@ namespace Catalina_Debug_Host.Tests
                     List<string> seen = new List<string>();
                     dialogs.OnDialog = f =>
                     {
-                        seen.Add(In<Label>(f, "labelNameValue").Text + " " + In<Label>(f, "labelLocationValue").Text + " " + In<Label>(f, "labelTypeValue").Text);
-                        seen.Add(string.Join("|", In<ListBox>(f, "lbxElements").Items.Cast<string>()));
-                        if (In<Label>(f, "labelTypeValue").Text == "(char)")
+                        seen.Add(Session.In<Label>(f, "labelNameValue").Text + " " + Session.In<Label>(f, "labelLocationValue").Text + " " + Session.In<Label>(f, "labelTypeValue").Text);
+                        seen.Add(string.Join("|", Session.In<ListBox>(f, "lbxElements").Items.Cast<string>()));
+                        if (Session.In<Label>(f, "labelTypeValue").Text == "(char)")
                         {
-                            In<NumericUpDown>(f, "nudCount").Value = 12;
-                            In<Button>(f, "btnRead").PerformClick();
-                            seen.Add(In<Label>(f, "labelText").Text);
-                            In<NumericUpDown>(f, "nudIndex").Value = 0;
-                            In<TextBox>(f, "tbxValue").Text = "'J'";
+                            Session.In<NumericUpDown>(f, "nudCount").Value = 12;
+                            Session.In<Button>(f, "btnRead").PerformClick();
+                            seen.Add(Session.In<Label>(f, "labelText").Text);
+                            Session.In<NumericUpDown>(f, "nudIndex").Value = 0;
+                            Session.In<TextBox>(f, "tbxValue").Text = "'J'";
                         }
                         else
                         {
-                            In<TextBox>(f, "tbxValue").Text = "-7";
+                            Session.In<TextBox>(f, "tbxValue").Text = "-7";
                         }
-                        In<Button>(f, "btnWrite").PerformClick();
-                        seen.Add(In<ListBox>(f, "lbxElements").Items[0] + " " + In<Label>(f, "labelText").Text);
+                        Session.In<Button>(f, "btnWrite").PerformClick();
+                        seen.Add(Session.In<ListBox>(f, "lbxElements").Items[0] + " " + Session.In<Label>(f, "labelText").Text);
                         f.Close();
                     };
 
@@ -120,13 +115,13 @@ namespace Catalina_Debug_Host.Tests
                     session.Open();
                     session.Click("examineMemoryToolStripMenuItem");
                     MemoryDump dump = Application.OpenForms.OfType<MemoryDump>().Single(f => f.Visible);
-                    In<TextBox>(dump, "tbxAddress").Text = "0x1010";
-                    In<NumericUpDown>(dump, "nudCount").Value = 2;
-                    In<Button>(dump, "btnRead").PerformClick();
-                    Assert.Equal(new[] { "0x00001010: 0x00000005", "0x00001014: 0x00000000" }, In<ListBox>(dump, "lbxMemory").Items.Cast<string>());
+                    Session.In<TextBox>(dump, "tbxAddress").Text = "0x1010";
+                    Session.In<NumericUpDown>(dump, "nudCount").Value = 2;
+                    Session.In<Button>(dump, "btnRead").PerformClick();
+                    Assert.Equal(new[] { "0x00001010: 0x00000005", "0x00001014: 0x00000000" }, Session.In<ListBox>(dump, "lbxMemory").Items.Cast<string>());
 
-                    In<TextBox>(dump, "tbxAddress").Text = "zz";
-                    In<Button>(dump, "btnRead").PerformClick();
+                    Session.In<TextBox>(dump, "tbxAddress").Text = "zz";
+                    Session.In<Button>(dump, "btnRead").PerformClick();
                     Assert.Equal("Invalid hex address: zz", Assert.Single(dialogs.Texts));
                     dump.Close();
                     Assert.False(dump.Visible);
@@ -144,8 +139,8 @@ namespace Catalina_Debug_Host.Tests
                     session.Open();
                     session.Click("watchToolStripMenuItem");
                     WatchForm watch = CatalinaDebuggerForm.Watcher;
-                    CheckedListBox list = In<CheckedListBox>(watch, "clbWatchList");
-                    ListBox values = In<ListBox>(watch, "lbxValues");
+                    CheckedListBox list = Session.In<CheckedListBox>(watch, "clbWatchList");
+                    ListBox values = Session.In<ListBox>(watch, "lbxValues");
                     Assert.True(watch.Visible);
                     Assert.Equal(new[] { "counter (demo.c)", "message (demo.c)", "scale (demo.c)" }, list.Items.Cast<string>());
                     for (int k = 0; k < 3; k++) list.SetItemChecked(k, true);
@@ -192,8 +187,8 @@ namespace Catalina_Debug_Host.Tests
                     {
                         foreach (string text in new[] { "SQUARE", "SQUARE", "zzz" })
                         {
-                            In<TextBox>(f, "tbxFind").Text = text;
-                            In<Button>(f, "btnFindNext").PerformClick();
+                            Session.In<TextBox>(f, "tbxFind").Text = text;
+                            Session.In<Button>(f, "btnFindNext").PerformClick();
                             lines.Add(session.Pane("editor").CaretPosition.Line);
                         }
                         f.Close();
