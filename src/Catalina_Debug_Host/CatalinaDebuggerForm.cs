@@ -426,6 +426,7 @@ namespace Catalina_Debug_Host
             if (!CmdLineArgsValid)
             {
                 Application.Exit();
+                return;
             }
 
             bookmarkEditor.CaretLineBackColor = editor.CaretLineBackColor;
@@ -469,6 +470,7 @@ namespace Catalina_Debug_Host
                     MessageBox.Show("Invalid command line string.\r\n\r\n" + CmdLineStr, "Fatal Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     Application.Exit();
+                    return;
                 }
             }
 
@@ -1504,11 +1506,12 @@ namespace Catalina_Debug_Host
         public static Boolean ReadHubListingLocation(UInt32 addr, Boolean codeFlag, out UInt32 locValue)
         {
             locValue = 0x0;
+            if (CommLinkDown) return false;
 
             PropellerComm.CommState status;
             // Each transfer is tried at most three times. Every failure is counted by kind. After
-            // the third failure the link is marked down and closed, and every later comm helper
-            // then returns early.
+            // the third failure the link is marked down and closed; later hub listing reads
+            // and writes then return early, with no message.
             for (int k = 0; k < 3; k++)
             {
                 locValue = PropComm.ReadContentsOfListingAddress(addr, codeFlag, out status);
@@ -2289,6 +2292,7 @@ namespace Catalina_Debug_Host
             bookmarkEditor.SuspendLayout();
             bookmarkEditor.Clear();
             bookmarkEditor.ResumeLayout();
+            bookmarkEditor.SaveToFile(FileInUse + ".bmarks");
         }
         private void RemoveAllBreakpointsFromAllFiles()
         {
@@ -3366,6 +3370,7 @@ namespace Catalina_Debug_Host
                                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
+            if (CommLinkDown) return;
 
             ShowAllVarsOnce = true;
             ProcessBreak();
@@ -3380,6 +3385,7 @@ namespace Catalina_Debug_Host
                                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
+            if (CommLinkDown) return;
             ProcessBreak();
         }
 
@@ -3476,6 +3482,7 @@ namespace Catalina_Debug_Host
 
         private void DoTrace()
         {
+            if (CommLinkDown) return;
             if (AtEntryPointOfCurrentFunction()) DoStepInto(); // get us past "optimized out" test
 
             bool hasFunctionsWithoutFrames = false;

@@ -182,6 +182,15 @@ namespace Catalina_Debug_Host.Tests
                     session.ClickMarker(22);
                     session.Click("removeAllBreakpointsToolStripMenuItem1");
                     session.Key(Keys.F10);
+                    string output = Session.Text(session.Pane("outputEditor"));
+                    session.Click("callHistoryToolStripMenuItem");
+                    session.Click("reshowVariablesToolStripMenuItem");
+                    session.Click("examineMemoryToolStripMenuItem");
+                    MemoryDump dump = Application.OpenForms.OfType<MemoryDump>().Single(f => f.Visible);
+                    Session.In<TextBox>(dump, "tbxAddress").Text = "0x1010";
+                    Session.In<Button>(dump, "btnRead").PerformClick();
+                    dump.Close();
+                    Assert.Equal(output, Session.Text(session.Pane("outputEditor")));
                     session.Click("showCommStatsToolStripMenuItem");
                     Assert.Single(dialogs.Texts);
                     Assert.Contains("   Comm Link is down.", Session.Text(session.Pane("outputEditor")));

@@ -63,13 +63,14 @@ namespace Catalina_Debug_Host.Tests
                     session.Click("enableBookmarksToolStripMenuItem");
                     Assert.False(panel.Panel2Collapsed);
 
-                    session.Click("clearBookmarksToolStripMenuItem");
-                    Assert.Equal("", Session.Text(bookmarks));
-
-                    // opening the file again loads its bookmarks
+                    // opening the file again loads its bookmarks; cleared ones stay cleared
                     session.Control<ComboBox>("cbxSourceFiles").SelectedIndex = 1;
                     session.Control<ComboBox>("cbxSourceFiles").SelectedIndex = 0;
                     Assert.Equal("{22}     result = sum_squares(i);\r\n", Session.Text(bookmarks));
+                    session.Click("clearBookmarksToolStripMenuItem");
+                    Assert.Equal("", Session.Text(bookmarks));
+                    session.Key(Keys.F10);
+                    Assert.Equal("", Session.Text(bookmarks));
                 }
             });
         }

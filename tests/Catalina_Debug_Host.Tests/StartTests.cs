@@ -48,6 +48,7 @@ namespace Catalina_Debug_Host.Tests
             Dialogs dialogs = new Dialogs();
             Main((string[])AppDomain.CurrentDomain.GetData("args"));
             AppDomain.CurrentDomain.SetData("messages", dialogs.Texts.ToArray());
+            AppDomain.CurrentDomain.SetData("open", CatalinaDebuggerForm.PropComm.PortToPropellerIsOpen());
         }
 
         [Fact]
@@ -67,15 +68,22 @@ namespace Catalina_Debug_Host.Tests
         [InlineData("-X")]              // unknown option
         [InlineData("-P")]              // option without its value
         [InlineData("-M", "ZZZ")]       // unknown memory model
+        [InlineData("-P", "port", "-D", "dbg", "-X")]           // ends before opening the line
+        [InlineData("-P", "port", "-D", "dbg", "-M", "ZZZ")]
         public void J2_AnInvalidCommandLineIsRefusedAndTheProgramEnds(params string[] args)
         {
             Ui.Run(() =>
             {
-                AppDomain domain = RunMain(args, StartInvalid);
-                string[] messages = (string[])domain.GetData("messages");
-                Assert.Equal("Invalid command line string.\r\n\r\n " + string.Join(" ", args), Assert.Single(messages));
-                Assert.Equal(true, domain.GetData("ended"));
-                AppDomain.Unload(domain);
+                using (Session session = new Session("", args.Contains("port")))
+                {
+                    args = args.Select(a => a == "port" ? session.Host : a == "dbg" ? session.Dbg : a).ToArray();
+                    AppDomain domain = RunMain(args, StartInvalid);
+                    string[] messages = (string[])domain.GetData("messages");
+                    Assert.Equal("Invalid command line string.\r\n\r\n " + string.Join(" ", args), Assert.Single(messages));
+                    Assert.Equal(true, domain.GetData("ended"));
+                    Assert.Equal(false, domain.GetData("open"));
+                    AppDomain.Unload(domain);
+                }
             });
         }
 
