@@ -28,7 +28,8 @@ namespace Catalina_Debug_Host
         {
             VarLoc = loc.Trim();
             labelLocationValue.Text = VarLoc;
-            nudCount.Value = 1;     // a new variable: its first element
+            nudCount.Value = 1;     // a new variable: read and write from its first element
+            nudIndex.Value = 0;
         }
 
         public void SetVarType(string type)

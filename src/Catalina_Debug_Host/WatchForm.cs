@@ -29,7 +29,6 @@ namespace Catalina_Debug_Host
         {
             if (CatalinaDebuggerForm.CommLinkDown) return;
             if (!CatalinaDebuggerForm.PropComm.PortToPropellerIsOpen()) return;
-            if (clbWatchList.CheckedIndices.Count == 0) return;
 
             lbxValues.BeginUpdate();
             lbxValues.Items.Clear();

@@ -2,8 +2,8 @@
 //
 //   mono PropellerStandIn.exe PORT IMAGE
 //
-// It keeps 64 KiB of hub memory (a long is four bytes, little-endian, at any byte address)
-// and 512 cog longs (PC is cog long 43), loaded from IMAGE: lines "hub ADDR VALUE" and
+// It keeps 64 KiB of hub memory (a long is four bytes, little-endian, at any byte address;
+// a hub address wraps to 16 bits, as the chip's does) and 512 cog longs (PC is cog long 43), loaded from IMAGE: lines "hub ADDR VALUE" and
 // "cog ADDR VALUE" in hex, '#' starts a comment. It starts stopped at a breakpoint, with PC
 // as the image sets it, and answers the debugger's packets on PORT (see PropellerComm in the
 // program). Running is a scan: from PC upward, the first long holding the breakpoint
@@ -107,7 +107,7 @@ namespace PropellerStandIn
             }
             catch (Exception)
             {
-                // a missing or bad field, or an address outside the board's memory
+                // a missing or bad field, or a cog address outside the board's memory
             }
             return "-";
         }
@@ -125,14 +125,14 @@ namespace PropellerStandIn
 
         uint ReadHub(uint a)
         {
-            if (a + 3 >= hub.Length) throw new IndexOutOfRangeException();
-            return BitConverter.ToUInt32(hub, (int)a);
+            uint value = 0;
+            for (int k = 3; k >= 0; k--) value = value << 8 | hub[(a + k) & 0xFFFF];
+            return value;
         }
 
         void WriteHub(uint a, uint value)
         {
-            if (a + 3 >= hub.Length) throw new IndexOutOfRangeException();
-            BitConverter.GetBytes(value).CopyTo(hub, (int)a);
+            for (int k = 0; k < 4; k++, value >>= 8) hub[(a + k) & 0xFFFF] = (byte)value;
         }
 
         static string Data(uint value)

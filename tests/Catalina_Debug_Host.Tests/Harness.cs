@@ -103,7 +103,7 @@ namespace Catalina_Debug_Host.Tests
     sealed class Session : IDisposable
     {
         public static readonly string Root = FindRoot();
-        public readonly string Dir = Path.Combine(Path.GetTempPath(), "blackcat-" + Guid.NewGuid().ToString("N"));
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), "debugger-test-" + Guid.NewGuid().ToString("N"));
         public readonly string Dbg, Image, Host;
         public CatalinaDebuggerForm Form;
 
@@ -265,7 +265,7 @@ namespace Catalina_Debug_Host.Tests
     /// </summary>
     sealed class ScriptedBoard : IDisposable
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "blackcat-" + Guid.NewGuid().ToString("N"));
+        readonly string dir = Path.Combine(Path.GetTempPath(), "debugger-test-" + Guid.NewGuid().ToString("N"));
         readonly Process socat;
         readonly SerialPort port;
         public readonly string Host;

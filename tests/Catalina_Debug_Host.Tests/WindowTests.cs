@@ -34,8 +34,8 @@ namespace Catalina_Debug_Host.Tests
                             Session.In<NumericUpDown>(f, "nudCount").Value = 12;
                             Session.In<Button>(f, "btnRead").PerformClick();
                             seen.Add(Session.In<Label>(f, "labelText").Text);
-                            Session.In<NumericUpDown>(f, "nudIndex").Value = 0;
-                            Session.In<TextBox>(f, "tbxValue").Text = "'J'";
+                            Session.In<NumericUpDown>(f, "nudIndex").Value = 1;
+                            Session.In<TextBox>(f, "tbxValue").Text = "'E'";
                         }
                         else
                         {
@@ -48,15 +48,16 @@ namespace Catalina_Debug_Host.Tests
 
                     SelectOutputLine(session, " message = ");
                     session.Click("readWriteArrayVariableToolStripMenu");
+                    // the next variable is written at its own first element
                     SelectOutputLine(session, " i = ");
                     session.Click("readWriteArrayVariableToolStripMenu");
 
                     Assert.Equal(new[]
                     {
-                        "message 0x00001020 (char)", "[0] = 104  'h'", "\"hello board\\0\"", "[0] = 74  'J' \"Jello board\\0\"",
+                        "message 0x00001020 (char)", "[0] = 104  'h'", "\"hello board\\0\"", "[0] = 104  'h' \"hEllo board\\0\"",
                         "i FP(-8) (int)", "[0] = 3  0x3", "[0] = -7  0xfffffff9 "
                     }, seen);
-                    Assert.Equal(0x6C6C654Au, session.Hub(0x1020));
+                    Assert.Equal(0x6C6C4568u, session.Hub(0x1020));
                     Assert.Equal(0xFFFFFFF9u, session.Hub(0x7F08));
                     Assert.Equal(new string[0], dialogs.Texts);
                 }
@@ -167,6 +168,10 @@ namespace Catalina_Debug_Host.Tests
                     session.Key(Keys.F5);
                     timer.Dispose();
                     Assert.True(seenWhileRunning);
+
+                    for (int k = 0; k < 3; k++) list.SetItemChecked(k, false);
+                    session.Key(Keys.F10);
+                    Assert.Empty(values.Items);
                     watch.Close();
                     Assert.False(watch.Visible);
                 }
