@@ -3,12 +3,12 @@
 //   mono PropellerStandIn.exe PORT IMAGE
 //
 // It keeps 64 KiB of hub memory (a long is four bytes, little-endian, at any byte address;
-// a hub address wraps to 16 bits, as the chip's does) and 512 cog longs (PC is cog long 43), loaded from IMAGE: lines "hub ADDR VALUE" and
-// "cog ADDR VALUE" in hex, '#' starts a comment. It starts stopped at a breakpoint, with PC
-// as the image sets it, and answers the debugger's packets on PORT (see PropellerComm in the
-// program). Running is a scan: from PC upward, the first long holding the breakpoint
-// instruction at address A stops the program with PC = A + 4. Every answer is computed from
-// its memory.
+// a hub address wraps to 16 bits, as the chip's does) and 512 cog longs (PC is cog long 43),
+// loaded from IMAGE: lines "hub ADDR VALUE" and "cog ADDR VALUE" in hex, '#' starts a
+// comment. It starts stopped at a breakpoint, with PC as the image sets it, and answers the
+// debugger's packets on PORT (see PropellerComm in the program). Running is a scan: from PC
+// upward, the first long holding the breakpoint instruction at address A stops the program
+// with PC = A + 4. Every answer is computed from its memory.
 using System;
 using System.Globalization;
 using System.IO;
