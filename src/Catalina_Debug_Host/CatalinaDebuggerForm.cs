@@ -548,6 +548,7 @@ namespace Catalina_Debug_Host
             int line = bookmarkEditor.CaretPosition.Line;
             bookmarkEditor.SuspendLayout();
             bookmarkEditor.LineDelete();
+            bookmarkEditor.ResumeLayout();
             bookmarkEditor.SaveToFile(FileInUse + ".bmarks");
         }
 
@@ -668,15 +669,15 @@ namespace Catalina_Debug_Host
         // expected format:   "main r1 @ (FP+4)"
         private string[] ExtractVarInfo(string s)
         {
-            // The result always has three entries. On a format error they are null, so the
-            // callers' Length == 3 checks always pass.
+            // The result has three entries. On a format error it is empty, so the callers'
+            // Length == 3 checks fail.
             string[] retVal = new string[3];
 
             int space = s.IndexOf(' ');
             if (space < 0)
             {
                 ShowMessage("Invalid var info: " + s);
-                return retVal;
+                return new string[0];
             }
             // The name ends at the first space. The rest is split on '@' into a type and a
             // location, and exactly one '@' is required.
@@ -689,7 +690,7 @@ namespace Catalina_Debug_Host
             if (segment.Length != 2)
             {
                 ShowMessage("Invalid var info: " + s);
-                return retVal;
+                return new string[0];
             }
 
             // separate into type and location
@@ -1108,6 +1109,7 @@ namespace Catalina_Debug_Host
                 foreach (string var in segment)
                 {
                     string[] newVar = ExtractVarInfo(var.Trim());
+                    if (newVar.Length != 3) continue;
                     info.varName = newVar[0];
                     info.varType = newVar[1];
                     info.varLoc = newVar[2];
@@ -1213,6 +1215,7 @@ namespace Catalina_Debug_Host
             DictSrcLineAtBrkpt.Clear();
             DictVarsByFunction.Clear();
             DictNoShowVars.Clear();
+            GlobalVarsList.Clear();
 
             // ready to process new file
             // clear output from any last process run:
@@ -1320,7 +1323,7 @@ namespace Catalina_Debug_Host
             Application.UseWaitCursor = false;
 
             // comm link may have failed during the above steps ...
-            if (CommLinkDown) return;
+            if (CommLinkDown) { InfoDisplay.Hide(); return; }
 
             // initialize some values then process the initial break location
             FPvalid = true;
@@ -1330,7 +1333,7 @@ namespace Catalina_Debug_Host
             CurrentlyStoppedAtFunction = "main";
             SetVirtualBreakpointsInCurrentFunction();
 
-            if (CommLinkDown) return;
+            if (CommLinkDown) { InfoDisplay.Hide(); return; }
 
             labelRunStoppedAt.Text = "Stopped at:";
             labelRunStoppedAt.ForeColor = Color.Black;
@@ -1837,7 +1840,7 @@ namespace Catalina_Debug_Host
 
                 if (openFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    OpenFileInEditor(openFileDialog.FileName);
+                    if (!OpenFileInEditor(openFileDialog.FileName)) return;
                     FileInUse = openFileDialog.FileName;
                     PutWatchOnFile(FileInUse);
                     Catalina_Debug_Host.Properties.Settings.Default.lastDbgDirectory = Path.GetDirectoryName(openFileDialog.FileName);
@@ -2143,7 +2146,15 @@ namespace Catalina_Debug_Host
             // did the user click on a line that already had a breakpoint ??
             if (LineAlreadyHasBreakpoint(sourceLine))  // checks "visible" field in BreakpointInfoArray[]
             {
-                ToggleVisibleBreakOnLine(SourceFileIndex, sourceLine);
+                if (!Running)
+                {
+                    ToggleVisibleBreakOnLine(SourceFileIndex, sourceLine);
+                }
+                else
+                {
+                    BreakLine = sourceLine;
+                    BreakRequestPending = true;
+                }
                 RestoreBreakpointMarkers();
                 return;
             }
@@ -2439,6 +2450,7 @@ namespace Catalina_Debug_Host
                     MessageBox.Show("Communication link failed.",
                               "Comm Link Failure", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     Running = false;
+                    return;
                 }
                 else
                 {
@@ -2449,8 +2461,7 @@ namespace Catalina_Debug_Host
                   return;
                 }
             }
-            // This is reached when no BreakpointInfoArray entry matches the stopped address, or
-            // when the send failed.
+            // This is reached when no BreakpointInfoArray entry matches the stopped address.
             MessageBox.Show("Program error: couldn't find replacement instruction\r\n\r\nto allow the program to run.",
                       "Programming error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
             return;
@@ -3139,7 +3150,6 @@ namespace Catalina_Debug_Host
             
             // These flags make the wait loop and every comm helper return at their next check.
             ShutDownRequested = true; // should cause Run and WaitForBreak to terminate if they're running
-            CommLinkDown = true;      // should cause all read/write proper communications to exit
 
             // Breakpoint removal and the final run are attempted only when no wait loop is active.
             if (!Running)   // the Run and WaitForBreak functions aren't running, so this is safe ..
@@ -3152,6 +3162,7 @@ namespace Catalina_Debug_Host
                 DisableStepRunButtons();
                 InfoDisplay.Hide();
             }
+            CommLinkDown = true;      // should cause all read/write proper communications to exit
         }
 
         private void PrintCommLinkStats()
@@ -3331,7 +3342,8 @@ namespace Catalina_Debug_Host
         private void clearTheDontShowListToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Both of these menu handlers index the variables for the current stopped address and
-            // throw if none are recorded.
+            // do nothing if none are recorded (no .dbg file processed yet).
+            if (!DictPCvalueToVisVars.ContainsKey(CurrentlyStoppedAtAddress)) return;
             List<VarInfo> varList = DictPCvalueToVisVars[CurrentlyStoppedAtAddress];
             foreach (var entry in varList)
                 DictNoShowVars.Remove(entry.varName + "::" + CurrentlyStoppedAtFunction);
@@ -3391,6 +3403,7 @@ namespace Catalina_Debug_Host
 
         private void removeAllVariablesFromTheShowListToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            if (!DictPCvalueToVisVars.ContainsKey(CurrentlyStoppedAtAddress)) return;
             List<VarInfo> varList = DictPCvalueToVisVars[CurrentlyStoppedAtAddress];
             foreach (var entry in varList)
                 DictNoShowVars[entry.varName + "::" + CurrentlyStoppedAtFunction] = 0;

@@ -87,14 +87,24 @@ namespace Catalina_Debug_Host.Tests
                                  " message = 1819043176  0x6c6c6568 array[12](char) @ 0x00001020\r\n\r\n", session.LastStop());
                     Assert.Equal(new string[0], dialogs.Texts);
 
-                    // the next file dialog opens in the folder of the last .dbg file
+                    // the next file dialog opens in the folder of the last .dbg file; a second file
+                    // in which counter is renamed and a local has no location replaces the first
+                    string second = session.Dbg.Replace("demo.dbg", "second.dbg");
+                    File.WriteAllText(second, File.ReadAllText(session.Dbg).Replace("GLOBVAR counter", "GLOBVAR count").Replace(" @ FP(-8)", ""));
                     dialogs.OnDialog = f =>
                     {
                         dialogFolder = f.Controls.OfType<ComboBox>().First(c => c.GetType().Name == "DirComboBox").Text;
-                        f.Controls.OfType<Button>().First(b => b.Text == "Cancel").PerformClick();
+                        f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle != ComboBoxStyle.DropDownList).Text = second;
+                        f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
                     };
                     session.Click("fileToolStripMenuItem");
                     Assert.Equal(Path.GetFileName(session.Dir), dialogFolder);
+                    Assert.Equal(new[] { "Invalid var info: i (int)", "Invalid LOCVAR line: LOCVAR main[] i (int)" }, dialogs.Texts);
+                    Assert.Equal("In: main() at line 20\r\n" +
+                                 " result = 0  0x0 (int) @ r1\r\n" +
+                                 " scale = 1.5 (float) @ 0x00001030\r\n" +
+                                 " count = 5  0x5 (int) @ 0x00001010\r\n" +
+                                 " message = 1819043176  0x6c6c6568 array[12](char) @ 0x00001020\r\n\r\n", session.LastStop());
                 }
             });
         }

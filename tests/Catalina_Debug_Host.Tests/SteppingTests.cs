@@ -167,6 +167,12 @@ namespace Catalina_Debug_Host.Tests
             {
                 using (Session session = new Session())
                 {
+                    // before any .dbg file, hiding or showing all variables does nothing
+                    session.Start();
+                    session.Click("clearTheDontShowListToolStripMenuItem");
+                    session.Click("removeAllVariablesFromTheShowListToolStripMenuItem");
+                    session.Form.Close();
+
                     session.Open();
                     var output = session.Pane("outputEditor");
                     int lineOfI = output.Lines.ToList().FindIndex(l => l.StartsWith(" i = "));
