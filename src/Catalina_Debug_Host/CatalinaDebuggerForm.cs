@@ -1201,6 +1201,9 @@ namespace Catalina_Debug_Host
         private void ProcessDbgFile()
         {
             
+            // The last session's breakpoints come out of the hub first, so that the original
+            // instructions read below are not breakpoint instructions.
+            RemoveAllBreakpointsFromAllFiles();
             // clear dictionaries
             SourceFileList.Clear();
             SourceLocBeginList.Clear();

@@ -105,6 +105,9 @@ namespace Catalina_Debug_Host.Tests
                                  " scale = 1.5 (float) @ 0x00001030\r\n" +
                                  " count = 5  0x5 (int) @ 0x00001010\r\n" +
                                  " message = 1819043176  0x6c6c6568 array[12](char) @ 0x00001020\r\n\r\n", session.LastStop());
+                    // the first file's breakpoints were not kept as the program's code
+                    session.Click("removeAllBreakpointsToolStripMenuItem1");
+                    Assert.Equal(0x80BC0E34u, session.Hub(0x12C));
                 }
             });
         }
