@@ -378,8 +378,8 @@ namespace Catalina_Debug_Host
                     SetScrollPos(editor.Handle, SB_VERT, SourceVertScroll[SourceFileIndex], true);
                     // SetScrollPos only moves the bar. The thumb message makes the editor actually
                     // scroll to it.
-                    int nRetValH = SendMessage(editor.Handle, WM_HSCROLL, SB_THUMBPOSITION, 0);
-                    int nRetValV = SendMessage(editor.Handle, WM_VSCROLL, SB_THUMBPOSITION, 0);
+                    SendMessage(editor.Handle, WM_HSCROLL, SB_THUMBPOSITION, 0);
+                    SendMessage(editor.Handle, WM_VSCROLL, SB_THUMBPOSITION, 0);
                     editor.Invalidate();
                 }
 
@@ -545,7 +545,6 @@ namespace Catalina_Debug_Host
         
         private void removeHighlightedBookmarkToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            int line = bookmarkEditor.CaretPosition.Line;
             bookmarkEditor.SuspendLayout();
             bookmarkEditor.LineDelete();
             bookmarkEditor.ResumeLayout();
@@ -619,7 +618,6 @@ namespace Catalina_Debug_Host
             CurrentFilePath = source;
             CurrentFileName = Path.GetFileName(CurrentFilePath);
 
-            Point loc = new Point(0, 0);
             // One scroll slot is added for each SOURCE or INCSRC line, not for each distinct file.
             // A repeated file therefore adds a slot that does not match its list index.
             SourceHorzScroll.Add(0);
@@ -661,7 +659,6 @@ namespace Catalina_Debug_Host
             CurrentFilePath = source;
             CurrentFileName = Path.GetFileName(CurrentFilePath);
 
-            Point loc = new Point(0, 0);
             SourceHorzScroll.Add(0);
             SourceVertScroll.Add(0);
         }
@@ -1032,8 +1029,7 @@ namespace Catalina_Debug_Host
             lxst.AddRange(FileVarsList);
             lxst.AddRange(GlobalVarsList);
 
-            List<VarInfo> visList = new List<VarInfo>();
-            visList = EliminateObscuredVariables(lxst);
+            List<VarInfo> visList = EliminateObscuredVariables(lxst);
             
             try
             {
@@ -1307,9 +1303,8 @@ namespace Catalina_Debug_Host
 
                 foreach (string sf in SourceFileList)
                 {
-                    line = sf;
-                    cbxSourceFiles.Items.Add(line);
-                    PutWatchOnFile(line);
+                    cbxSourceFiles.Items.Add(sf);
+                    PutWatchOnFile(sf);
                 }
             }
             
@@ -1420,7 +1415,7 @@ namespace Catalina_Debug_Host
 
                 BrkptInfo b = new BrkptInfo();
                 b.srcIndex = sourceIndex;
-                b.lineNum = (int)actualBreakLine;
+                b.lineNum = actualBreakLine;
                 b.brkAddr = actualBreakAddr;
                 b.funcName = funcName; 
 
@@ -2103,8 +2098,6 @@ namespace Catalina_Debug_Host
 
         private Boolean LineAlreadyHasBreakpoint(int line)
         {
-            Boolean retVal = false;
-
             for (int k = 0; k < BreakpointInfoArray.Length; k++)
             {
                 if (BreakpointInfoArray[k].srcIndex != SourceFileIndex)
@@ -2122,7 +2115,7 @@ namespace Catalina_Debug_Host
                 return BreakpointInfoArray[k].visible;
             }
 
-            return retVal;
+            return false;
         }
 
         private void editor_MarkerAreaClick(Editor editor, MarginClickEventArgs e)
@@ -2163,8 +2156,6 @@ namespace Catalina_Debug_Host
             }
                 
             // FIND THE REAL SOURCE LINE NUMBER ... 
-            // create index by appending SourceFileIndex and clicked line
-            string srcLines = SourceFileIndex.ToString() + ":" + sourceLine.ToString();
             UInt32 breakAddr;
             string funcName;
 
@@ -2962,8 +2953,7 @@ namespace Catalina_Debug_Host
             {
                 float f = BitConverter.ToSingle(holdVal, 0);
 
-                string retFlt = f.ToString();
-                return " = " + retFlt;
+                return " = " + f.ToString();
             }
          
             Int32 v = BitConverter.ToInt32(holdVal, 0);
@@ -3502,11 +3492,9 @@ namespace Catalina_Debug_Host
             if (AtEntryPointOfCurrentFunction()) DoStepInto(); // get us past "optimized out" test
 
             bool hasFunctionsWithoutFrames = false;
-            FuncInfo info;
             foreach (FuncInfo func in FunctionInfoList)
             {
-                info = func;
-                if (!info.hasFrame)
+                if (!func.hasFrame)
                 {
                     hasFunctionsWithoutFrames = true;
                     break;
@@ -3522,10 +3510,9 @@ namespace Catalina_Debug_Host
 
                 foreach (FuncInfo func in FunctionInfoList)
                 {
-                    info = func;
-                    if (!info.hasFrame)
+                    if (!func.hasFrame)
                     {
-                        outputEditor.AppendText("\r\n     " + info.functionName + "()");
+                        outputEditor.AppendText("\r\n     " + func.functionName + "()");
                     }
                 }
 
