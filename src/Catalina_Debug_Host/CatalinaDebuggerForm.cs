@@ -995,7 +995,7 @@ namespace Catalina_Debug_Host
                 ShowException("At DictLineNumToBrkpts: ", ex);
             } 
 
-            List<VarInfo> lxst = new List<VarInfo>();
+            List<VarInfo> redundantVarList = new List<VarInfo>();
             List<VarInfo> functionLocals = new List<VarInfo>();
 
             // list of local variables is preceded by function name
@@ -1019,17 +1019,17 @@ namespace Catalina_Debug_Host
             // make sure rest is not empty ...
             if (rest != "")
             {
-                lxst = ExtractNewVisibleVars(rest);
+                redundantVarList = ExtractNewVisibleVars(rest);
             }
 
             // The order is significant. Line-visible variables come first, then function locals,
             // file globals and program globals. EliminateObscuredVariables keeps the first entry
             // for each name, so inner scopes hide outer ones.
-            lxst.AddRange(functionLocals);
-            lxst.AddRange(FileVarsList);
-            lxst.AddRange(GlobalVarsList);
+            redundantVarList.AddRange(functionLocals);
+            redundantVarList.AddRange(FileVarsList);
+            redundantVarList.AddRange(GlobalVarsList);
 
-            List<VarInfo> visList = EliminateObscuredVariables(lxst);
+            List<VarInfo> visList = EliminateObscuredVariables(redundantVarList);
             
             try
             {
@@ -2253,12 +2253,12 @@ namespace Catalina_Debug_Host
 
         private void PlaceStoppedAtMarker()
         {
-            string ss = "??:??";
+            string lineSpec = "??:??";
             // DictSrcLineAtBrkpt is keyed by code address. A missing key leaves StoppedAtSrcIndex
             // and StoppedAtLineNum unchanged.
             if (DictSrcLineAtBrkpt.ContainsKey(CurrentlyStoppedAtAddress))
             {
-                ss = DictSrcLineAtBrkpt[CurrentlyStoppedAtAddress].srcLine;
+                lineSpec = DictSrcLineAtBrkpt[CurrentlyStoppedAtAddress].srcLine;
             }
             else
             {
@@ -2269,7 +2269,7 @@ namespace Catalina_Debug_Host
             }
 
             int srcIndex, srcLine;
-            ParseSrcLine(ss, out srcIndex, out srcLine);
+            ParseSrcLine(lineSpec, out srcIndex, out srcLine);
 
             StoppedAtSrcIndex = srcIndex;
             StoppedAtLineNum = srcLine;
@@ -2537,18 +2537,18 @@ namespace Catalina_Debug_Host
                 return "main"; // FP = 0 indicates a return to main()
             }
 
-            UInt32 prevSP;
+            UInt32 returnPoint;
             // The word at FP+4 (relocated) is read as the caller's return point. For example, with
             // FP 0x7000 and relocation 0x100 the read is at 0x7104. A value of 0x620 read there
             // becomes 0x620 + 0x100 - 4 = 0x71C, which is then matched against the function
             // address ranges.
-            ReadHubListingLocation(prevFP + 4 + RelocationConstant, false, out prevSP);  // code = false
+            ReadHubListingLocation(prevFP + 4 + RelocationConstant, false, out returnPoint);  // code = false
 
             // check list of entry/exit addresses for all the functions ...     
-            prevSP += RelocationConstant - 4;
+            returnPoint += RelocationConstant - 4;
             // If no function range contains the address, TopLevelName comes back. DoStepOut maps
             // that to main.
-            return FunctionNameThatContainsAddress(prevSP);
+            return FunctionNameThatContainsAddress(returnPoint);
         }
 
         private string FunctionNameThatContainsAddress(uint address)
@@ -3189,13 +3189,13 @@ namespace Catalina_Debug_Host
 
         private void ModifyVariableAtClickedOnLine()
         {
-            int caseA = outputEditor.CaretPosition.Line;
-            int caseB = caseA;
+            int selectedLine = outputEditor.CaretPosition.Line;
+            int line = selectedLine;
             // If any later line starts with "In:", the selected variable belongs to an earlier
             // stop, so it is refused.
-            for ( ;caseB <  outputEditor.Lines.Count; ++caseB)
+            for ( ;line <  outputEditor.Lines.Count; ++line)
             {
-                if (outputEditor.Lines[caseB].StartsWith("In:"))
+                if (outputEditor.Lines[line].StartsWith("In:"))
                 {
                     MessageBox.Show("The variable you selected is possibly not \"in scope\"\r\n",
                                     "Message from Management", MessageBoxButtons.OK, MessageBoxIcon.Stop);
@@ -3238,11 +3238,11 @@ namespace Catalina_Debug_Host
 
         private void ModifyArrayAtClickedOnLine()
         {
-            int caseA = outputEditor.CaretPosition.Line;
-            int caseB = caseA;
-            for (; caseB < outputEditor.Lines.Count; ++caseB)
+            int selectedLine = outputEditor.CaretPosition.Line;
+            int line = selectedLine;
+            for (; line < outputEditor.Lines.Count; ++line)
             {
-                if (outputEditor.Lines[caseB].StartsWith("In:"))
+                if (outputEditor.Lines[line].StartsWith("In:"))
                 {
                     MessageBox.Show("The variable you selected is possibly not \"in scope\"\r\n",
                                     "Message from Management", 
@@ -3541,8 +3541,8 @@ namespace Catalina_Debug_Host
 
         private void TraverseFrameStackAndPrintCallingPoints()
         {
-            UInt32 prevSP = 0;
-            string nm;
+            UInt32 returnPoint = 0;
+            string funcName;
             UInt32 FP = 0;
             UInt32 newFP = 0;
             string where = "";
@@ -3555,27 +3555,27 @@ namespace Catalina_Debug_Host
 
                 if (FP == 0)
                 {
-                    nm = TopLevelName;
+                    funcName = TopLevelName;
                 }
                 else
                 {
                     // Each frame holds the return point at FP+4 and the previous FP at FP itself.
                     // The walk follows that chain until it reaches main or the top level.
-                    ReadHubListingLocation(FP + 4 + RelocationConstant, false, out prevSP);
+                    ReadHubListingLocation(FP + 4 + RelocationConstant, false, out returnPoint);
                     ReadHubListingLocation(FP + RelocationConstant, false, out newFP);
-                    prevSP += RelocationConstant - 4;
-                    nm = FunctionNameThatContainsAddress(prevSP);
+                    returnPoint += RelocationConstant - 4;
+                    funcName = FunctionNameThatContainsAddress(returnPoint);
                 }
 
-                where = GetLineAndFileGivenNameAndAddress(nm, prevSP);
-                if (nm != TopLevelName)
-                    outputEditor.AppendText("  // " + nm + "()" + where + CRLF);
+                where = GetLineAndFileGivenNameAndAddress(funcName, returnPoint);
+                if (funcName != TopLevelName)
+                    outputEditor.AppendText("  // " + funcName + "()" + where + CRLF);
                 else
-                    outputEditor.AppendText("  // " + nm + CRLF);
+                    outputEditor.AppendText("  // " + funcName + CRLF);
 
                 // The walk ends only on main or the top level. A frame chain that never reaches
                 // either would keep this loop going.
-                if (nm == "main" || nm == TopLevelName)
+                if (funcName == "main" || funcName == TopLevelName)
                 {
                     outputEditor.AppendText(CRLF);
                     outputEditor.GoToLine(outputEditor.Lines.Count - 1);
