@@ -3189,8 +3189,7 @@ namespace Catalina_Debug_Host
 
         private void ModifyVariableAtClickedOnLine()
         {
-            int selectedLine = outputEditor.CaretPosition.Line;
-            int line = selectedLine;
+            int line = outputEditor.CaretPosition.Line;
             // If any later line starts with "In:", the selected variable belongs to an earlier
             // stop, so it is refused.
             for ( ;line <  outputEditor.Lines.Count; ++line)
@@ -3238,8 +3237,7 @@ namespace Catalina_Debug_Host
 
         private void ModifyArrayAtClickedOnLine()
         {
-            int selectedLine = outputEditor.CaretPosition.Line;
-            int line = selectedLine;
+            int line = outputEditor.CaretPosition.Line;
             for (; line < outputEditor.Lines.Count; ++line)
             {
                 if (outputEditor.Lines[line].StartsWith("In:"))
